@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Disposables;
 using System.Reflection;
 
@@ -47,7 +46,7 @@ namespace Brarovo.CashServer.EventJournalLogger {
 
         private static void OnJournalEventLogged(UserEvent journalEvent) {
             if (journalEvent == null) {
-                throw new ArgumentNullException("journalEvent");
+                throw new ArgumentNullException(nameof(journalEvent));
             }
 
             var eventTypeName = ("EventType_" + journalEvent.EventType).GetLocalName();
